@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Start and Update are empty, so attaching this behaviour has no effect.
+/// </summary>
+public class GUIuserScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+}
