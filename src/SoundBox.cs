@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SoundBox : MonoBehaviour {
+
+	public void ButtonSound() {
+		GetComponent<AudioSource>().PlayOneShot(ResourceManager.instance.soundResource.btnSound);
+	}
+}
