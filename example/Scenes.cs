@@ -162,6 +162,7 @@ public static class Scenes {
 		GameObject made = new GameObject(name);
 		if (parent != null) {
 			made.transform.SetParent(parent.transform);
+			made.transform.localPosition = Vector3.zero;
 		}
 		return made;
 	}
