@@ -108,8 +108,9 @@ public static class Scenes {
 		Label("Landed", resources.EndOfGamePanel, "Landed!");
 		Label("Crashed", resources.EndOfGamePanel, "Crashed!");
 		Label("WearOffGlassesPanel", world, "Take off the glasses");
-		foreach (Transform t in new Transform[] {world.transform.Find("FlyMessage"), resources.Warning.transform, resources.EndOfGamePanel.transform, world.transform.Find("WearOffGlassesPanel")}) {
-			t.gameObject.SetActive(false);
+		// Everything on the world canvas starts hidden.
+		for (int i = 0; i < 4; i++) {
+			world.transform.GetChild(i).gameObject.SetActive(false);
 		}
 
 		GameObject singleEyeCanvas = Make("singleEyeCanvas", null);
