@@ -68,7 +68,8 @@ namespace UnityEngine {
 		internal Vector3 min { get { return transform.position - half; } }
 		internal Vector3 max { get { return transform.position + half; } }
 		internal bool Overlaps(Collider o) {
-			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
+			Vector3 aMin = min, aMax = max, bMin = o.min, bMax = o.max;
+			return aMin.x <= bMax.x && aMax.x >= bMin.x && aMin.y <= bMax.y && aMax.y >= bMin.y && aMin.z <= bMax.z && aMax.z >= bMin.z;
 		}
 	}
 	public class BoxCollider : Collider {
@@ -89,10 +90,11 @@ namespace UnityEngine {
 		/// <summary>Every enabled collider that the ray meets, but those that hold its origin.</summary>
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) {
 			Vector3 d = direction.normalized;
+			float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
 			List<RaycastHit> hits = new List<RaycastHit>();
 			foreach (Collider c in Engine.Live<Collider>().Where(c => c.enabled)) {
-				float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
-				float[] lo = { c.min.x, c.min.y, c.min.z }, hi = { c.max.x, c.max.y, c.max.z };
+				Vector3 cMin = c.min, cMax = c.max;
+				float[] lo = { cMin.x, cMin.y, cMin.z }, hi = { cMax.x, cMax.y, cMax.z };
 				float near = 0, far = maxDistance;
 				bool inside = true;
 				for (int k = 0; k < 3; k++) {
