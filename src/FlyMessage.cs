@@ -26,9 +26,12 @@ public class FlyMessage : MonoBehaviour {
 			this.yEndPosition = FlyMessage.yPositionSingleEye;
 		}
 		this.timer = FlyMessage.lifeTime;
+		// When StartFlying ran first, it has saved the colour already, before its override.
+		if (this.txtComponent == null) {
+			this.startColor = this.GetComponent<UnityEngine.UI.Text>().color;
+		}
 		this.txtComponent = this.GetComponent<UnityEngine.UI.Text>();
 		this.startPosition = this.transform.localPosition;
-		this.startColor = this.txtComponent.color;
 		this.alpha = this.txtComponent.color.a;
 		Debug.Log("Start");
 		this.timer = 0;

@@ -11,14 +11,17 @@ public class MusicBox : MonoBehaviour {
 
 		get { return this._isMusicEnabled; }
 		
-		// The setter only starts or fades music when the playing state differs from the requested
-		// one.
+		// Enabling starts the music, or fades it back up while it still plays (it may be fading
+		// out); disabling fades playing music out.
 		set {
 			this._isMusicEnabled = value;
 			AudioSource audioSource = this.GetComponent<AudioSource>();
 			if(this._isMusicEnabled){
 				if(!audioSource.isPlaying){
 					this.PlayMusic(0);
+				}
+				else {
+					this.soundVelocityChangeVector = 1;
 				}
 			}
 			else {

@@ -45,6 +45,20 @@ public class FlightTests {
 	}
 
 	[Fact]
+	public void MessageFirstFlownInAColourGivesTheTextItsOwnColourBack() {
+		Game.StartMenu();
+		Game.Click("FlightBut");
+		Game.Click("NOVRBut");
+		GameObject message = ResourceManager.instance.CanvasWorld.transform.Find("FlyMessage").gameObject;
+		Color own = message.GetComponent<Text>().color;
+		message.SetActive(true);
+		message.GetComponent<FlyMessage>().StartFlying("+50", new Color(1, 0, 0, 1));
+		Game.Run(1.1f);
+		UX.instance.FlyMessage("+100");
+		Assert.Equal(own, message.GetComponent<Text>().color);
+	}
+
+	[Fact]
 	public void LowPassOverTheRidgeScoresTenfold() {
 		Game.StartMenu();
 		Game.Fly();

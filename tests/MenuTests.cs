@@ -52,6 +52,13 @@ public class MenuTests {
 		Assert.InRange(music.volume, 0.15f, 0.25f);
 		Game.Run(3);
 		Assert.Equal(0.7f, music.volume, 3);
+		MusicBox box = Game.Find("MusicBox").GetComponent<MusicBox>();
+		box.isMusicEnabled = false;
+		Game.Run(1);
+		box.isMusicEnabled = true;
+		Game.Run(4);
+		Assert.True(music.isPlaying);
+		Assert.Equal(0.7f, music.volume, 3);
 		Game.Fly();
 		Assert.False(music.isPlaying);
 	}
