@@ -174,9 +174,9 @@ public class Player : MonoBehaviour {
 		if (panel != null) {
 			panel.SetActive(true);
 		}
-		string received = string.Format("{0:0.0}",(float)SC.distance) + " meters";
-		panel.transform.FindChild("DistanceText").GetComponent<Text>().text = received;
-		panel.transform.FindChild("DistanceText/DistanceTextShadow").GetComponent<Text>().text = received;
+		string distanceText = string.Format("{0:0.0}",SC.distance) + " meters";
+		panel.transform.FindChild("DistanceText").GetComponent<Text>().text = distanceText;
+		panel.transform.FindChild("DistanceText/DistanceTextShadow").GetComponent<Text>().text = distanceText;
 	}
 
 	void OnCollisionEnter() {
