@@ -71,13 +71,13 @@ public class Planer : MonoBehaviour {
 	/// velocity and position.
 	/// </summary>
 	void OldModel() {
-		Vector3 tmpVector = Vector3.zero;
+		Vector3 acceleration = Vector3.zero;
 		// Projection onto the backward axis, so lift scales with the along-body speed component
 		// whatever its sign.
 		Vector3 pForward = Vector3.Project(velocity, this.transform.forward*-1f);
-		tmpVector+=Vector3.Cross(this.transform.forward, this.transform.right)*pForward.magnitude*uK;// up force.
+		acceleration+=Vector3.Cross(this.transform.forward, this.transform.right)*pForward.magnitude*uK;// up force.
 		int upordown = 0;
-		// The cross product of forward and right is the body's down axis; this sign picks which
+		// The cross product of forward and right is the body's up axis; this sign picks which
 		// way the extra normal force pushes.
 		if (Vector3.Angle(velocity,Vector3.Cross(this.transform.forward, this.transform.right))<90) {
 			upordown = -1;
@@ -85,13 +85,13 @@ public class Planer : MonoBehaviour {
 		if (Vector3.Angle(velocity,Vector3.Cross(this.transform.forward, this.transform.right))>90) {
 			upordown = 1;
 		}
-		tmpVector+=velocity.magnitude*Vector3.Cross(this.transform.forward, this.transform.right).normalized*upordown;
-		tmpVector+=Vector3.down*gravityK;//default gravity force
+		acceleration+=velocity.magnitude*Vector3.Cross(this.transform.forward, this.transform.right).normalized*upordown;
+		acceleration+=Vector3.down*gravityK;//default gravity force
 		// Quadratic drag, opposite velocity with magnitude |v|^2*frictionK; at 100 units/s and
 		// 0.002 that is 20.
-		tmpVector+=-1f*(velocity*velocity.magnitude*frictionK);//anti-air force.
-		tmpVector+= this.transform.forward*forceK;// relative forward force.
-		velocity+=tmpVector*Time.fixedDeltaTime;
+		acceleration+=-1f*(velocity*velocity.magnitude*frictionK);//anti-air force.
+		acceleration+= this.transform.forward*forceK;// relative forward force.
+		velocity+=acceleration*Time.fixedDeltaTime;
 		this.transform.position+=velocity*Time.fixedDeltaTime;
 	}
 
@@ -121,9 +121,9 @@ public class Planer : MonoBehaviour {
 			// forceK, and at d2=4 the division by zero gives infinity, which the clamp also caps.
 			if (hit.collider.name == "Cap" && SC.flightModel != 1) {
 				float maxRange = 4;
-				float _tmp = (hit.point - this.transform.position).sqrMagnitude;
-				_tmp = Mathf.Clamp(_tmp,0,maxRange);
-				float magnitude = SC.forceK*0.4f/(maxRange-_tmp);
+				float sqrDistance = (hit.point - this.transform.position).sqrMagnitude;
+				sqrDistance = Mathf.Clamp(sqrDistance,0,maxRange);
+				float magnitude = SC.forceK*0.4f/(maxRange-sqrDistance);
 				magnitude = Mathf.Clamp(magnitude, 0, SC.forceK);
 				this.transform.position+=Vector3.down*magnitude*Time.deltaTime;
 			}
