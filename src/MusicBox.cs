@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MusicBox : MonoBehaviour {
 
-	private float soundVelocityChangeVector;
+	private float fadeDirection;
 	private AudioSource audioSourceComp;
 	private float maxVolume = 0.7f;
 	private bool _isMusicEnabled = true;
@@ -21,7 +21,7 @@ public class MusicBox : MonoBehaviour {
 					this.PlayMusic(0);
 				}
 				else {
-					this.soundVelocityChangeVector = 1;
+					this.fadeDirection = 1;
 				}
 			}
 			else {
@@ -39,11 +39,11 @@ public class MusicBox : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		if (this.soundVelocityChangeVector != 0){
+		if (this.fadeDirection != 0){
 			float soundVolume = audioSourceComp.volume;
 			// With maxVolume 0.7 the volume changes by 0.21 per second, so a full fade takes about
 			// 3.3 s.
-			soundVolume += (this.soundVelocityChangeVector)*Time.fixedDeltaTime*maxVolume*0.3f;
+			soundVolume += (this.fadeDirection)*Time.fixedDeltaTime*maxVolume*0.3f;
 			this.audioSourceComp.volume = soundVolume;
 			if (soundVolume < 0){
 				this.audioSourceComp.Stop();
@@ -53,14 +53,14 @@ public class MusicBox : MonoBehaviour {
 			}
 			// Fading stops once the volume leaves 0..maxVolume. Below 0 the source is stopped.
 			if ((soundVolume < 0)||(soundVolume > maxVolume)){
-				this.soundVelocityChangeVector = 0;
+				this.fadeDirection = 0;
 			}
 
 		}
 	}
 	
 	public void StopMusic(){
-		this.soundVelocityChangeVector = -1;
+		this.fadeDirection = -1;
 	}
 	
 	public void PlayMusic(float offset){
@@ -74,7 +74,7 @@ public class MusicBox : MonoBehaviour {
 		audioSourceComp.Play();
 		// Starts silent and fades up to maxVolume in FixedUpdate.
 		audioSourceComp.volume = 0;
-		this.soundVelocityChangeVector = 1;
+		this.fadeDirection = 1;
 	}
 
 }
